@@ -17,8 +17,8 @@ namespace TskMan
                 byte[] byteData = new byte[8192];
 
                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(ExternalIPUrl);
-                HttpWebResponse Res = (HttpWebResponse)myReq.GetResponse();
-                Stream ReceveStream = Res.GetResponseStream();
+                using HttpWebResponse Res = (HttpWebResponse)myReq.GetResponse();
+                using Stream ReceveStream = Res.GetResponseStream();
 
                 string sbString = null;
 
