@@ -18,7 +18,7 @@ namespace TskMan
 
                 HttpWebRequest myReq = (HttpWebRequest)WebRequest.Create(ExternalIPUrl);
                 using HttpWebResponse Res = (HttpWebResponse)myReq.GetResponse();
-                using Stream ReceveStream = Res.GetResponseStream();
+                using Stream ReceiveStream = Res.GetResponseStream();
 
                 string sbString = null;
 
@@ -26,7 +26,7 @@ namespace TskMan
 
                 do
                 {
-                    numBytesRead = ReceveStream.Read(byteData, 0, byteData.Length);
+                    numBytesRead = ReceiveStream.Read(byteData, 0, byteData.Length);
                     if (numBytesRead != 0)
                     {
                         // Each chunk is decoded on its own as ASCII, so any non-ASCII byte becomes
