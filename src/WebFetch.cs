@@ -20,8 +20,6 @@ namespace TskMan
                 using HttpWebResponse Res = (HttpWebResponse)myReq.GetResponse();
                 using Stream ReceiveStream = Res.GetResponseStream();
 
-                string sbString = null;
-
                 int numBytesRead = 0;
 
                 do
@@ -31,8 +29,7 @@ namespace TskMan
                     {
                         // Each chunk is decoded on its own as ASCII, so any non-ASCII byte becomes
                         // '?'.
-                        sbString = Encoding.ASCII.GetString(byteData, 0, numBytesRead);
-                        sb.Append(sbString);
+                        sb.Append(Encoding.ASCII.GetString(byteData, 0, numBytesRead));
                     }
                 } while (numBytesRead > 0);
                 // The body is split on ';' into fields, and a trailing ';' adds an empty last
